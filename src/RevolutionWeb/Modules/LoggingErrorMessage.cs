@@ -1,0 +1,15 @@
+using System;
+using System.Globalization;
+using System.IO;
+
+namespace LoggingErrorMessage
+{
+    public class LoggingErrorMessage
+    {
+        public static void WriteErrorLog(string folder, string pageName, string functionName, string message)
+        {
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(Path.Combine(folder, "Error.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + " " + pageName + " " + functionName + ": " + message + Environment.NewLine);
+        }
+    }
+}

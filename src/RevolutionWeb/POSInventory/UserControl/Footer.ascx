@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="UserControl_Footer" %>
+<p>Revolution POS back office: inventory</p>

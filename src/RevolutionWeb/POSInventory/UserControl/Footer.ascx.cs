@@ -1,0 +1,3 @@
+public partial class UserControl_Footer : System.Web.UI.UserControl
+{
+}
