@@ -25,7 +25,7 @@ check "operation date in en-US" has "value=\"$(date -d "$DAY" '+%B %-d, %Y')\""
 [ "$(date -d tomorrow +%d)" = 01 ] && NOTICE='<span class="ui-state-error" style="font-size:1.2em; padding:1%;">Last day of the month: count the monthly stock now.</span>'
 check "month-end notice on the month's last day only" has "<span id=\"lblMonthCount\">$NOTICE</span>"
 open 'StaffID=1&StaffRoleID=1&LangID=1'
-check "Thai labels and th-TH formats" has '"lbl_1_1">นับสต็อกประจำวัน<' '"lbl_4_4">คงเหลือ<' "value=\"$(date -d "$DAY" +%-d/%-m)/$((YEAR + 543))\"" "\"$YEAR\">$((YEAR + 543))<"
+check "Thai labels in UTF-8 and th-TH formats" has '<meta charset="utf-8"/>' '"lbl_1_1">นับสต็อกประจำวัน<' '"lbl_4_4">คงเหลือ<' "value=\"$(date -d "$DAY" +%-d/%-m)/$((YEAR + 543))\"" "\"$YEAR\">$((YEAR + 543))<"
 open 'StaffID=1&StaffRoleID=2&LangID=2'
 check "a role with no inventories gets the default one" has "id=\"ddlInv\">$S=\"2\">Central Store</option></select>"
 open 'LangID=2'

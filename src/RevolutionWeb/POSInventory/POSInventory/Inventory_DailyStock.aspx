@@ -2,7 +2,7 @@
 <%@ Register Src="../UserControl/Footer.ascx" TagName="Footer" TagPrefix="uc" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><title>Daily Stock</title></head>
+<head id="Head1" runat="server"><meta charset="utf-8"/><title>Daily Stock</title></head>
 <body>
 <form id="form1" runat="server">
 <asp:Literal ID="Require_Var" runat="server"/>
