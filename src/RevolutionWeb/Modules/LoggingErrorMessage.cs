@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 
 namespace LoggingErrorMessage
@@ -9,7 +8,7 @@ namespace LoggingErrorMessage
         public static void WriteErrorLog(string folder, string pageName, string functionName, string message)
         {
             Directory.CreateDirectory(folder);
-            File.AppendAllText(Path.Combine(folder, "Error.log"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + " " + pageName + " " + functionName + ": " + message + Environment.NewLine);
+            File.AppendAllText(Path.Combine(folder, "Error.log"), DateTime.Now.ToString("s") + " " + pageName + " " + functionName + ": " + message + Environment.NewLine);
         }
     }
 }

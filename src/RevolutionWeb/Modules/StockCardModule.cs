@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using MySql.Data.MySqlClient;
 using POSMySQL.POSControl;
 
@@ -21,7 +20,7 @@ namespace POSInventoryStockCardModule
                 summary += " + " + column["MovementInStock"] + " * SUM(CASE WHEN doc.DocumentTypeID = " + column["DocumentTypeID"] + " THEN d.ProductAmount ELSE 0 END)";
             }
             return dbUtil.QueryDataTable("SELECT m.MaterialCode, m.MaterialName, m.UnitName AS StockCountUnitName, m.UnitRatio, " + summary + " AS Summary FROM Material m LEFT JOIN DocDetail d ON d.MaterialID = m.MaterialID"
-                + " LEFT JOIN Document doc ON doc.DocumentID = d.DocumentID AND doc.DocumentStatus = 2 AND doc.InventoryID = " + inventoryId + " AND doc.DocumentDate <= '" + date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "'"
+                + " LEFT JOIN Document doc ON doc.DocumentID = d.DocumentID AND doc.DocumentStatus = 2 AND doc.InventoryID = " + inventoryId + " AND doc.DocumentDate <= '" + date.ToString("s") + "'"
                 + " GROUP BY m.MaterialID ORDER BY m.MaterialCode", conn);
         }
 
