@@ -18,7 +18,7 @@ DAY=$(date -d yesterday +%F) YEAR=$(date +%Y) LAST=$(date -d "$(date +%Y-%m-01) 
 S='<option selected="selected" value'
 
 open 'StaffID=7&StaffRoleID=1&LangID=2'
-check "English labels, staff values in require_var" has '"lbl_1_1">Daily Stock Count<' '"lbl_4_7">Unit<' 'require_var = {"staffId":7,"staffRole":1,"langId":2,"dbShopId":2,"docStatus":0}'
+check "English labels, staff values in require_var" has '"lbl_1_1">Daily Stock Count<' '"lbl_4_7">Unit<' 'require_var = {"staffId":"7","staffRole":"1","langId":"2","dbShopId":2,"docStatus":0}'
 check "the role's inventories in both lists, DBShopID's selected" eval '[ $(grep -o "<option value=\"1\">Main Kitchen</option>$S=\"2\">Central Store</option><option value=\"3\">Bar</option></select>" <<<"$P" | wc -l) = 2 ]'
 check "date lists from the 1st to the month's last day, this month and year" has "id=\"ddlDateFrom\">$S=\"1\">1<" "$S=\"$LAST\">$LAST<" "$S=\"$(date +%-m)\">$(date +%B)<" "$S=\"$YEAR\">$YEAR</option></select>"
 check "operation date in en-US" has "value=\"$(date -d "$DAY" '+%B %-d, %Y')\""

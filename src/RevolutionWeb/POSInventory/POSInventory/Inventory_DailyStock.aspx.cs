@@ -151,9 +151,9 @@ public partial class Inventory_DailyStock : System.Web.UI.Page,System.Web.Sessio
             }
             StringBuilder stb1 = new StringBuilder();
             stb1.Append("{");
-            stb1.Append("\"staffId\":" + Request.Params.Get("StaffID"));
-            stb1.Append(",\"staffRole\":" + Request.Params.Get("StaffRoleID"));
-            stb1.Append(",\"langId\":" + Request.Params.Get("LangID"));
+            stb1.Append("\"staffId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffID"), true));
+            stb1.Append(",\"staffRole\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffRoleID"), true));
+            stb1.Append(",\"langId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("LangID"), true));
             stb1.Append(",\"dbShopId\":" + dbShopId);
             stb1.Append(",\"docStatus\":0");
             stb1.Append("}");
