@@ -18,7 +18,7 @@ using System.Text;
 using LoggingErrorMessage;
 using POSInventoryPOROModule;
 
-public partial class Inventory_DailyStock : System.Web.UI.Page,System.Web.SessionState.IRequiresSessionState
+public partial class Inventory_DailyStock : System.Web.UI.Page
 {
     protected System.Web.UI.HtmlControls.HtmlHead Head1;
     protected Literal Require_Var;
@@ -127,14 +127,6 @@ public partial class Inventory_DailyStock : System.Web.UI.Page,System.Web.Sessio
     int defaultInv;
     CultureInfo culture;
 
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get { return ((System.Web.Profile.DefaultProfile)this.Context.Profile); }
-    }
-    protected HttpApplication ApplicationInstance
-    {
-        get { return this.Context.ApplicationInstance; }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Request.Params.Get("StaffID") != null && Request.Params.Get("StaffRoleID") != null && Request.Params.Get("LangID") != null)
