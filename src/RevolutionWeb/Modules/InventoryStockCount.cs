@@ -40,13 +40,9 @@ namespace InventoryStockCount
         }
     }
 
-    public class DocDetail
+    public class Material
     {
         public decimal ProductDiscountAmount;
-    }
-
-    public class Material : DocDetail
-    {
         public int DocumentTypeID;
         public string DocumentTypeIdStr;
         public string MaterialCode;

@@ -196,17 +196,14 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
         dt.Columns.Add(lbl_4_7.Text);
 
         InventoryStockCount.StockCountDaily stockCountDaily = new InventoryStockCount.StockCountDaily(int.Parse(ddlInv.SelectedValue));
-        DateTime selectDate = DateTime.Now;
-
         bool checkApproveNow = stockCountDaily.CheckDailyDocIsApprove(dbUtil, conn);
 
         InventoryStockCount.Material materialClass = new InventoryStockCount.Material();
         materialClass.DocumentTypeID = 24;
         materialClass.DocumentTypeIdStr = "18,19";
 
-        List<InventoryStockCount.Material> materialList = new List<Material>();
         materialClass.CountMaterials(conn, stockCountDaily.DocumentId, int.Parse(ddlInv.SelectedValue), checkApproveNow);
-        materialList = materialClass.MaterialDailyList(dbUtil, conn, int.Parse(ddlInv.SelectedValue), stockCountDaily.DocumentId);
+        List<InventoryStockCount.Material> materialList = materialClass.MaterialDailyList(dbUtil, conn, int.Parse(ddlInv.SelectedValue), stockCountDaily.DocumentId);
 
         if (materialList.Count > 0)
         {
@@ -220,7 +217,7 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
                 dr[0] = i;
                 dr[1] = ma.MaterialCode;
                 dr[2] = ma.MaterialName;
-                dr[3] = ((InventoryStockCount.DocDetail)ma).ProductDiscountAmount.ToString(formatClass.MaterialQtyFormat, culture);
+                dr[3] = ma.ProductDiscountAmount.ToString(formatClass.MaterialQtyFormat, culture);
                 dr[4] = QTY.ToString(formatClass.MaterialQtyFormat, culture);
                 dr[5] = diffValue.ToString(formatClass.MaterialQtyFormat, culture);
                 dr[6] = ma.MaterialUnitName;
@@ -275,10 +272,8 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
             lblMonthCount.Text = "";
         }
 
-        DateTime lastUpdateDate = DateTime.Now;
-
         POSInventoryPOROModule.POSInventoryPOROModule posPor = new POSInventoryPOROModule.POSInventoryPOROModule(dbUtil, conn, staffId, int.Parse(ddlInv.SelectedValue) , langId);
-        lastUpdateDate = posPor.Inventory_GetCurrentOperationDate(dbUtil, conn, int.Parse(ddlInv.SelectedValue));
+        DateTime lastUpdateDate = posPor.Inventory_GetCurrentOperationDate(dbUtil, conn, int.Parse(ddlInv.SelectedValue));
         txtLastCountDate.Text = lastUpdateDate.ToString(formatClass.FullDateFormat, culture);
     }
 
@@ -342,8 +337,7 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
         string fileName = "Language_03.xml";
         string filePath = Request.PhysicalApplicationPath;
         filePath = filePath + @"\Resources\" + fileName;
-        List<pRoMiSeLanguage.Language_Data> langData = new List<pRoMiSeLanguage.Language_Data>();
-        langData = pRoMiSeLanguage.pRoMiSeLanguage.ListLangInfo(20005, 1, -1, langId, filePath);
+        List<pRoMiSeLanguage.Language_Data> langData = pRoMiSeLanguage.pRoMiSeLanguage.ListLangInfo(20005, 1, -1, langId, filePath);
 
         int i = 1;
         foreach (pRoMiSeLanguage.Language_Data Lang in langData)
