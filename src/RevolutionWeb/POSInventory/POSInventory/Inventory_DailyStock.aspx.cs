@@ -141,17 +141,17 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
             {
                 // a missing or invalid default inventory setting is ignored without an error message
             }
-            StringBuilder stb1 = new StringBuilder();
-            stb1.Append("{");
-            stb1.Append("\"staffId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffID"), true));
-            stb1.Append(",\"staffRole\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffRoleID"), true));
-            stb1.Append(",\"langId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("LangID"), true));
-            stb1.Append(",\"dbShopId\":" + dbShopId);
-            stb1.Append(",\"docStatus\":0");
-            stb1.Append("}");
+            StringBuilder json = new StringBuilder();
+            json.Append("{");
+            json.Append("\"staffId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffID"), true));
+            json.Append(",\"staffRole\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("StaffRoleID"), true));
+            json.Append(",\"langId\":" + HttpUtility.JavaScriptStringEncode(Request.Params.Get("LangID"), true));
+            json.Append(",\"dbShopId\":" + dbShopId);
+            json.Append(",\"docStatus\":0");
+            json.Append("}");
 
 
-            Require_Var.Text = "<script type=\"text/javascript\"> require_var = " + stb1.ToString() + "</script>";
+            Require_Var.Text = "<script type=\"text/javascript\"> require_var = " + json.ToString() + "</script>";
 
              
 
@@ -228,16 +228,16 @@ public partial class Inventory_DailyStock : System.Web.UI.Page
         else
         {
             var cols = StockCardModule.StockCountColumn(dbUtil, conn);
-            var dt2 = StockCardModule.DailyStockCountViewDetail(dbUtil, conn, cols, int.Parse(ddlInv.SelectedValue), DateTime.Now, 1, 1, 1, 1, "1");
+            var stockOnHand = StockCardModule.DailyStockCountViewDetail(dbUtil, conn, cols, int.Parse(ddlInv.SelectedValue), DateTime.Now, 1, 1, 1, 1, "1");
 
             int i = 0;
-            foreach (DataRow row in dt2.Rows)
+            foreach (DataRow row in stockOnHand.Rows)
             {
                 DataRow dr = dt.NewRow();
                 dr[0] = (i + 1);
                 dr[1] = row["MaterialCode"].ToString();
                 dr[2] = row["MaterialName"].ToString();
-                dr[3] = StockCardModule.ConvertMaterialAmountInStockCountToStockCountUnit(dt2, i, "Summary").ToString(formatClass.MaterialQtyFormat, culture);
+                dr[3] = StockCardModule.ConvertMaterialAmountInStockCountToStockCountUnit(stockOnHand, i, "Summary").ToString(formatClass.MaterialQtyFormat, culture);
                 dr[4] = 0;
                 dr[5] = 0;
                 dr[6] = row["StockCountUnitName"];
